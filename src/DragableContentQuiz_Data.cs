@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NaughtyAttributes;
 
 [CreateAssetMenu(fileName = "data", menuName = "Data/File/FileNote_DragableQuiz", order = 1)]
 public class DragableContentQuiz_data : DragableContent_Data

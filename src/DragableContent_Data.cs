@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NaughtyAttributes;
 
 [CreateAssetMenu(fileName = "data", menuName = "Data/File/FileNote_DragableContent", order = 1)]
 public class DragableContent_Data : FileNote_Standard_Data

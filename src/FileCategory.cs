@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NaughtyAttributes;
 using TMPro;
 using UnityEngine;
 
@@ -108,8 +107,8 @@ public class FileCategory : FileNote
             FileContainerTupel tupel;
             ContentList_Tupel.TryGetValue(ContentList[i], out tupel);
 
-            // Uses <=, so a note that exactly fills the remaining space also moves to a new page.
-            if (PageList[page_count].FreeSpace <= tupel.size)
+            // A note that exactly fills the remaining space stays on the page.
+            if (PageList[page_count].FreeSpace < tupel.size)
             {
                 CreateNewPage();
                 page_count++;

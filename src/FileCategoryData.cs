@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NaughtyAttributes;
 using UnityEngine;
 
 [CreateAssetMenu(fileName = "data", menuName = "Data/File/Category", order = 1)]

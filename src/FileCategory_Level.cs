@@ -1,4 +1,3 @@
-using NaughtyAttributes;
 using TMPro;
 using UnityEngine;
 

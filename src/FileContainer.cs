@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NaughtyAttributes;
 using System;
 
 public class FileContainer : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NaughtyAttributes;
 
 [CreateAssetMenu(fileName = "data", menuName = "Data/File/FileNote", order = 1)]
 public class FileNote_Base_Data : ScriptableObject {

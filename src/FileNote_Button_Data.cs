@@ -1,5 +1,4 @@
 using UnityEngine;
-using NaughtyAttributes;
 using UnityEngine.Events;
 
 [CreateAssetMenu(fileName = "data", menuName = "Data/File/FileNote Button", order = 1)]

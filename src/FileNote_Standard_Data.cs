@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NaughtyAttributes;
 
 [CreateAssetMenu(fileName = "data", menuName = "Data/File/FileNote_Standard", order = 1)]
 public class FileNote_Standard_Data : FileNote_Base_Data, IStringList, ISpriteList {

@@ -1,6 +1,4 @@
-using Development.Scripts.Runtime._UI.UI_Files;
 using DG.Tweening;
-using OEBIF;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

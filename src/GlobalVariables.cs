@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NaughtyAttributes;
 
 [CreateAssetMenu(fileName = "data", menuName = "Data/GlobalVariables", order = 1)]
 public class GlobalVariables : ScriptableObject

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using OEBIF;
 using UnityEngine;
 
 /// <summary>

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class Notification : Notification_Base
 {
     public List<TextMeshProUGUI> TextList;
-    public List<Image> ImageList;
+    public List<Image> ImageList = new List<Image>();
 
 
 

@@ -5,12 +5,15 @@ using UnityEngine;
 /// Base notification asset. By default it shows through the button notification and returns empty
 /// lists.
 /// </summary>
+[CreateAssetMenu(fileName = "data", menuName = "Data/Notification_Data", order = 1)]
 public class Notification_Base_Data : ScriptableObject, IStringList, ISpriteList
 {
     public string Name;
 
     ReferenceID NotificationID;
-    public float duration;
+    public float duration = 2;
+
+    public bool unskippable = false;
 
     public object extraData;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using UnityEngine.Events;
-using static Development.Scripts.Runtime._UI.SelectManager;
 
 public class PointOfInterest : MonoBehaviour
 {

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a quiz note.
+/// </summary>
+public interface IQuiz
+{
+}

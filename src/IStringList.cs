@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public interface IStringList
+{
+    List<string> GetStringList();
+}
