@@ -103,6 +103,7 @@ public class FileScene : IDisposable
         GameObject category = Host.Ui(type.Name, Prefabs.transform, 0, 0, 400, 600);
         Transform content = Host.Ui("Content", category.transform, 0, -40, 380, 500).transform;
         category.AddComponent(type).With("ContentTarget", content, "TextList", new List<TextMeshProUGUI> { Host.Text("Title", category.transform) });
+        category.transform.GetChild(1).localPosition = new Vector3(0, 270, 0);
         return category;
     }
 

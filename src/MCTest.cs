@@ -10,9 +10,19 @@ public class MCTest : FileNote_Text, IQuiz
     public Transform ButtonTarget;
     public List<Transform> Button_List;
 
+    /// <summary>
+    /// True when every button passes by the rule CheckQuiz colours with.
+    /// </summary>
     public bool GetResult()
     {
-        return false;
+        for (int i = 0; i < Button_List.Count; i++)
+        {
+            if (!Passes(i))
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     public override void Populate(FileNote_Base_Data Data)
@@ -61,20 +71,25 @@ public class MCTest : FileNote_Text, IQuiz
 
     public void CheckQuiz()
     {
-        Quiz_MPTest_Data data = (Quiz_MPTest_Data)Data;
         for (int i = 0; i < Button_List.Count; i++)
         {
-            Toggle toggle = Button_List[i].GetComponentInChildren<Toggle>();
-            // A button passes if its toggle matches the expected state. NONE always passes.
-            if ((data.Button_List[i].expectedState == Quiz_MPTest_Data.ButtonData.STATE.TOOGLED && toggle.isOn) ||
-                (data.Button_List[i].expectedState == Quiz_MPTest_Data.ButtonData.STATE.UNTOOGLED && !toggle.isOn) ||
-                (data.Button_List[i].expectedState == Quiz_MPTest_Data.ButtonData.STATE.NONE))
+            if (Passes(i))
             {
                 ColorField(Button_List[i].GetComponent<FileNote_Text>().ImageList[0], Color.green);
                 continue;
             }
             ColorField(Button_List[i].GetComponent<FileNote_Text>().ImageList[0], Color.red);
         }
+    }
+
+    bool Passes(int i)
+    {
+        Quiz_MPTest_Data data = (Quiz_MPTest_Data)Data;
+        Toggle toggle = Button_List[i].GetComponentInChildren<Toggle>();
+        // A button passes if its toggle matches the expected state. NONE always passes.
+        return (data.Button_List[i].expectedState == Quiz_MPTest_Data.ButtonData.STATE.TOOGLED && toggle.isOn) ||
+            (data.Button_List[i].expectedState == Quiz_MPTest_Data.ButtonData.STATE.UNTOOGLED && !toggle.isOn) ||
+            (data.Button_List[i].expectedState == Quiz_MPTest_Data.ButtonData.STATE.NONE);
     }
 
     public void UpdateQuiz()
