@@ -145,6 +145,7 @@ public class RotateByMouse : MonoBehaviour
 
     public void ResetRotation()
     {
+        ObjectToRotate.transform.rotation = Quaternion.Euler(StartRotation);
     }
 
     private void Reset()
