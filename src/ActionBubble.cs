@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.UI;
 
 public class ActionBubble : MonoBehaviour
 {
@@ -14,8 +16,15 @@ public class ActionBubble : MonoBehaviour
     {
         for (int i = 0; i < ActionList.Count; i++)
         {
-            // Spawns one ActionPrefab under Target for each ActionList entry, once at start.
-            Instantiate(ActionPrefab, Target);
+            // Spawns one ActionPrefab under Target for each ActionList entry, once at start, showing
+            // the entry's text and sprite and running its OnTrigger when clicked.
+            GameObject temp = Instantiate(ActionPrefab, Target);
+            temp.GetComponentInChildren<Button>()?.onClick.AddListener(ActionList[i].OnTrigger.Invoke);
+            if (ActionList[i].Sprite)
+            {
+                temp.GetComponentInChildren<Image>().sprite = ActionList[i].Sprite;
+            }
+            temp.GetComponentInChildren<TextMeshProUGUI>().text = ActionList[i].Text;
         }
     }
 

@@ -20,9 +20,11 @@ public class FollowMouse : MonoBehaviour
 
     void Update()
     {
-        // Cursor3D is computed from the mouse deltas along the camera's up and right axes but is
-        // never applied.
+        // Cursor3D is computed from the mouse deltas along the camera's up and right axes; the object
+        // follows it from ReferencePoint, at most maxDistance away.
         Vector3 Cursor3D = maincamera.transform.up * Input.GetAxis("Mouse Y") + maincamera.transform.right * Input.GetAxis("Mouse X");
+        tempPos = Vector3.ClampMagnitude(tempPos + Cursor3D, maxDistance);
+        transform.position = ReferencePoint.position + tempPos;
 
     }
 

@@ -1,43 +1,23 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using cakeslice;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// A 3D scene: a MainCamera looking along +z (screen pixels are world x and y), an EventSystem and a
-/// SelectObject, plus the objects each test adds.
+/// A 3D scene with a SelectObject, plus the objects each test adds.
 /// </summary>
-public class ObjectTests : IDisposable
+public class ObjectTests : SceneTest
 {
-    readonly GameObject root = Host.Go("Scene", null);
     readonly RegisterableGameobjectData selectData = Host.Asset<RegisterableGameobjectData>("select");
     readonly SelectObject select;
 
     public ObjectTests()
     {
-        root.SetActive(false);
-        root.AddComponent<Canvas>();
-        GameObject cam = Host.Go("Camera", root.transform, typeof(Camera));
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0, 0, -500);
-        Host.Go("EventSystem", root.transform, typeof(EventSystem), typeof(LewdInputModule));
         GameObject selector = Host.Go("Selector", root.transform);
         selector.Add<RegisterableGameobject>("Data", selectData);
         select = selector.Add<SelectObject>("Layer", (LayerMask)1);
-    }
-
-    static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual);
-
-    public void Dispose()
-    {
-        Input.SetMouseButton(0, false);
-        Input.SetAxis("Mouse X", 0);
-        UnityEngine.Object.DestroyImmediate(root);
-        Host.Frames();
     }
 
     /// <summary>
@@ -50,8 +30,8 @@ public class ObjectTests : IDisposable
         go.transform.position = new Vector3(x, 0, 0);
         go.Add<BoxCollider>("size", new Vector3(100, 100, 100));
         go.Add<Root>("_Root", go.transform);
-        Dictionary<string, ReferenceID> ids = events.ToDictionary(e => e, FileScene.Id);
-        return (go, go.Add<EventContainer>("GUID_RegisterableEvent_List", events.Select(e => FileScene.Entry(ids[e], Host.Asset<T>(e))).ToList()), ids);
+        (EventContainer container, Dictionary<string, ReferenceID> ids) = Events<T>(go, events);
+        return (go, container, ids);
     }
 
     (GameObject, EventContainer, Dictionary<string, ReferenceID>, Outline, RotateByMouse) Box()
