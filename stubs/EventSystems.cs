@@ -48,11 +48,11 @@ namespace UnityEngine.EventSystems
         }
 
         public Vector2 position;
-        public Vector2 delta;
+        internal Vector2 delta;
         public RaycastResult pointerCurrentRaycast;
-        public GameObject pointerPress;
+        internal GameObject pointerPress;
         public GameObject pointerDrag;
-        public bool dragging;
+        internal bool dragging;
     }
 
     public class UIBehaviour : MonoBehaviour

@@ -137,7 +137,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+        internal Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         public bool TryGetComponent<T>(out T component)
         {
@@ -171,7 +171,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
@@ -205,8 +204,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => onEnabled;
     }
 
     public class MonoBehaviour : Behaviour
@@ -229,8 +226,6 @@ namespace UnityEngine
                 routine.done = true;
             }
         }
-
-        public void StopAllCoroutines() => Engine.coroutines.ForEach(c => c.done |= c.owner == this);
     }
 
     public class ScriptableObject : Object

@@ -33,7 +33,7 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
+        internal float distance { get; set; }
     }
 
     public class Collider : Component

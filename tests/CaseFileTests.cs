@@ -22,6 +22,7 @@ public class CaseFileTests
         using FileScene s = new FileScene();
         FileCategoryData a = s.Category("A"), b = s.Category("B");
         s.Start(a, b, Note(s, a, "a1", 1), Note(s, a, "a3", 3), Note(s, a, "a2", 2), Note(s, b, "b1", 1));
+        Assert.Empty(s.Shown);
 
         Press(s, "open");
         Assert.True(s.IsOpen);
