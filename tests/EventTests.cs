@@ -55,7 +55,10 @@ public class EventTests : SceneTest
                 new GlobalVariableEventTrigger.Check { VariableData = number, usedCheck = CHECK.BIGGER, checkFloat = 2 },
                 new GlobalVariableEventTrigger.Check { VariableData = flag, usedCheck = CHECK.EQUAL, checkBool = true },
             });
-        int yes = 0, no = 0;
+        GlobalVariableEventTrigger unlimited = Host.Go("Unlimited", root.transform).Add<GlobalVariableEventTrigger>("UseFalseCheck", true,
+            "CheckList", new List<GlobalVariableEventTrigger.Check> { new GlobalVariableEventTrigger.Check { VariableData = number, usedCheck = CHECK.SMALLER } });
+        int yes = 0, no = 0, always = 0;
+        unlimited.OnFalseCheck.AddListener(() => always++);
         trigger.OnTrueCheck.AddListener(() => yes++);
         trigger.OnFalseCheck.AddListener(() => no++);
         root.SetActive(true);
@@ -65,7 +68,8 @@ public class EventTests : SceneTest
         flag.SetVariable(true);
         Assert.Equal((1, 2, 0), (yes, no, trigger.remainingTrigger));
         number.Add(-2);
-        Assert.Equal((1, 2), (yes, no));
+        number.Set(5);
+        Assert.Equal((1, 2, 4), (yes, no, always));
     }
 
     [Fact]
