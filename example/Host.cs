@@ -86,20 +86,6 @@ public static class Host
 
     public static void Click(Component target) => Click(target.transform.position);
 
-    /// <summary>
-    /// Presses at from, moves to to in steps while held, and releases there.
-    /// </summary>
-    public static void Drag(Vector3 from, Vector3 to, int steps = 4)
-    {
-        Press(from);
-        for (int i = 1; i <= steps; i++)
-        {
-            Input.mousePosition = Vector3.Lerp(from, to, i / (float)steps);
-            Frames();
-        }
-        Release(to);
-    }
-
     public static string Texts(Transform parent) =>
         string.Join(" | ", parent.GetComponentsInChildren<TextMeshProUGUI>().Select(t => t.text));
 }

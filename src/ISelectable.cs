@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// An object SelectObject can hover and select; a false answer refuses the change.
+/// An object SelectObject can hover and select; the selection calls answer false to refuse the change.
 /// </summary>
 public interface ISelectable
 {

@@ -19,6 +19,20 @@ public class QuizTests
         }
     }
 
+    /// <summary>
+    /// Presses at from, moves to to in steps while held, and releases there.
+    /// </summary>
+    static void Drag(Vector3 from, Vector3 to, int steps = 4)
+    {
+        Host.Press(from);
+        for (int i = 1; i <= steps; i++)
+        {
+            Input.mousePosition = Vector3.Lerp(from, to, i / (float)steps);
+            Host.Frames();
+        }
+        Host.Release(to);
+    }
+
     static Quiz_MPTest_Data.ButtonData Entry(string text, Quiz_MPTest_Data.ButtonData.STATE state) =>
         new Quiz_MPTest_Data.ButtonData { id = FileScene.Id(text), Text = text, expectedState = state };
 
@@ -93,22 +107,22 @@ public class QuizTests
         Assert.Equal("a | b | Ordne zu", Host.Texts(quiz.transform));
         SlotUI s1 = quiz.SlotDataList[0].Slot, s2 = quiz.SlotDataList[1].Slot;
 
-        Host.Drag(spawn, s1.transform.position);
+        Drag(spawn, s1.transform.position);
         Assert.Equal(cardB, s1.SlotUsedBy);
         Assert.Equal(s1.transform.position, cardB.position);
-        Host.Drag(spawn, s1.transform.position);
+        Drag(spawn, s1.transform.position);
         Assert.Equal(cardA, s1.SlotUsedBy);
         Assert.Equal((quiz.DragableSpawnContainer, spawn), (cardB.parent, cardB.position));
 
-        Host.Drag(spawn, spawn + new Vector3(150, 0, 0));
+        Drag(spawn, spawn + new Vector3(150, 0, 0));
         Assert.Equal(quiz.Container, cardB.parent);
         Assert.Equal(spawn + new Vector3(150, 0, 0), cardB.position);
-        Host.Drag(cardB.position, cardB.position + new Vector3(400, 30, 0), 8);
+        Drag(cardB.position, cardB.position + new Vector3(400, 30, 0), 8);
         Assert.True(quiz.CheckPosition((RectTransform)cardB));
         Assert.True(cardB.position.x < spawn.x + 300 && cardB.position.x >= spawn.x + 200);
         Assert.Equal(spawn.y + 30, cardB.position.y, 3);
 
-        Host.Drag(cardB.position, s2.transform.position);
+        Drag(cardB.position, s2.transform.position);
         quiz.CheckResult();
         Assert.Equal(new[] { Green, Red, Red }, quiz.SlotDataList.Select(x => x.Slot.ColorTransform.GetComponent<Image>().color));
         Assert.All(quiz.SlotDataList, x => Assert.Equal(1, x.Slot.ColorTransform.GetComponent<CanvasGroup>().alpha));
