@@ -82,6 +82,25 @@ public class ObjectTests : SceneTest
     }
 
     [Fact]
+    public void OnlyAReleaseOverThePressedObjectSelectsAndAClickSelectableMayAllowIt()
+    {
+        (GameObject box, _, _, _, _) = Box();
+        (GameObject clicker, EventContainer clickEvents, Dictionary<string, ReferenceID> ev) = Thing<Registerable_Selectable_Action>("Clicker", 300, "in", "out", "click");
+        clicker.Add<SelectableGameobject_MouseClick>("OnHoverBeginRef", ev["in"], "OnHoverEndRef", ev["out"], "OnMouseClickRef", ev["click"], "BlockSelectionButFireEvent", true);
+        root.SetActive(true);
+        int clicks = 0;
+        clickEvents.GetEvent<Registerable_Selectable_Action>(ev["click"]).OnTriggerSelectable += (p, g) => clicks++;
+
+        Host.Press(Vector3.zero);
+        Host.Release(new Vector3(600, 0, 0));
+        Assert.Null(select.CurrentSelected);
+        Host.Click(new Vector3(300, 0, 0));
+        Assert.Equal((clicker, 1), (select.CurrentSelected, clicks));
+        Host.Click(Vector3.zero);
+        Assert.Equal(box, select.CurrentSelected);
+    }
+
+    [Fact]
     public void UiUnderTheMouseBlocksHoverUnlessTaggedNonBlocking()
     {
         (GameObject box, _, _, _, _) = Box();

@@ -131,4 +131,23 @@ public class QuizTests
         Assert.All(quiz.SlotDataList, x => Assert.Equal((null, 0f), (x.Slot.SlotUsedBy, x.Slot.ColorTransform.GetComponent<CanvasGroup>().alpha)));
         Assert.All(new[] { cardA, cardB }, c => Assert.Equal((quiz.DragableSpawnContainer, spawn), (c.parent, c.position)));
     }
+
+    [Fact]
+    public void ACardIsInsideOnlyWithAllCornersInTheContainerOnTheCheckedAxes()
+    {
+        GameObject note = Host.Go("Note", null);
+        DragableContainer quiz = note.Add<DragableContainer>("Container", Host.Ui("Container", note.transform, 0, 0, 200, 100).transform);
+        RectTransform card = (RectTransform)Host.Ui("Card", quiz.Container, 0, 0, 40, 20).transform;
+        (Vector3 at, bool all, bool x, bool y)[] cases =
+        {
+            (new Vector3(0, 0, 0), true, true, true), (new Vector3(90, 0, 0), false, false, true), (new Vector3(0, 45, 0), false, true, false),
+            (new Vector3(-90, -45, 0), false, false, false),
+        };
+        foreach ((Vector3 at, bool all, bool x, bool y) in cases)
+        {
+            card.localPosition = at;
+            Assert.Equal((all, x, y), (quiz.CheckPosition(card), quiz.CheckPositionX(card), quiz.CheckPositionY(card)));
+        }
+        Object.DestroyImmediate(note);
+    }
 }
