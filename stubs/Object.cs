@@ -110,7 +110,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Adds the component and what it requires, without lifecycle calls.
+        /// Adds the component without its lifecycle calls; what it requires is added first, through
+        /// AddComponent.
         /// </summary>
         internal Component AddRaw(Type type)
         {
