@@ -123,7 +123,7 @@ namespace UnityEngine.EventSystems
         {
             for (Transform t = go != null ? go.transform : null; t != null; t = t.parent)
             {
-                if (t.gameObject.components.OfType<T>().Any(c => !(c is Behaviour b) || b.onEnabled))
+                if (Handlers<T>(t.gameObject).Any())
                 {
                     return t.gameObject;
                 }
@@ -131,11 +131,13 @@ namespace UnityEngine.EventSystems
             return null;
         }
 
+        static IEnumerable<T> Handlers<T>(GameObject go) => go.components.OfType<T>().Where(c => !(c is Behaviour b) || b.onEnabled);
+
         internal static void Execute<T>(GameObject go, Action<T> call)
         {
             if (go != null)
             {
-                foreach (T handler in go.components.OfType<T>().Where(c => !(c is Behaviour b) || b.onEnabled).ToList())
+                foreach (T handler in Handlers<T>(go).ToList())
                 {
                     Engine.Guard(() => call(handler));
                 }
