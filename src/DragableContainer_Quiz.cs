@@ -14,7 +14,7 @@ public partial class DragableContainer_Quiz : DragableContainer, IQuiz
     public List<SlotContainerSetting> SlotDataList;
 
     /// <summary>
-    /// World-space spawn position per card, used by ResetResult.
+    /// Spawn position per card in DragableSpawnContainer, used by ResetResult.
     /// </summary>
     public Dictionary<FileNote, Vector3> StartPositionDict = new Dictionary<FileNote, Vector3>();
 
@@ -26,7 +26,7 @@ public partial class DragableContainer_Quiz : DragableContainer, IQuiz
         // keys.
         foreach (var dra in tempContainer)
         {
-            StartPositionDict.Add(dra, dra.gameObject.transform.position);
+            StartPositionDict.Add(dra, dra.gameObject.transform.localPosition);
         }
     }
 
@@ -74,11 +74,11 @@ public partial class DragableContainer_Quiz : DragableContainer, IQuiz
         foreach (var dra in tempContainer)
         {
             Vector3 v = Vector3.zero;
-            // Cards go back under the spawn container before their world position is restored.
+            // Cards go back under the spawn container before their spawn position is restored.
             dra.gameObject.transform.parent = DragableSpawnContainer;
-            // A card missing from the dictionary falls back to the world origin.
+            // A card missing from the dictionary falls back to the container's origin.
             StartPositionDict.TryGetValue(dra, out v);
-            dra.gameObject.transform.position =v;
+            dra.gameObject.transform.localPosition =v;
         }
     }
 

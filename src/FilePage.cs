@@ -86,15 +86,15 @@ public class FilePage : MonoBehaviour
     }
 
     /// <summary>
-    /// Empty categories add 0 here but 1 in GetCurrentPage, so the two counts can disagree when a
-    /// category has no pages.
+    /// Adds up the pages of all categories, counting an empty category as one page, as
+    /// GetCurrentPage does.
     /// </summary>
     public int GetPageCount()
     {
         int pageCount = 0;
         for (int i = 0; i < FileCategory_List.Count; i++)
         {
-            pageCount += FileCategory_List[i].PageList.Count;
+            pageCount += (FileCategory_List[i].PageList.Count == 0) ? 1 : FileCategory_List[i].PageList.Count;
         }
         return pageCount;
     }

@@ -49,6 +49,19 @@ public class GlobalVariableEventTrigger : MonoBehaviour
                         return false;
                 }
             }
+            // String variables, like bools, support only EQUAL and NOT_EQUAL.
+            if (VariableData is ScriptableVariable_String)
+            {
+                switch (usedCheck)
+                {
+                    case CHECK.NOT_EQUAL:
+                        return !(((ScriptableVariable_String)VariableData).Value == checkString);
+                    case CHECK.EQUAL:
+                        return ((ScriptableVariable_String)VariableData).Value == checkString;
+                    default:
+                        return false;
+                }
+            }
             if (VariableData is ScriptableVariable_Float)
             {
                 switch (usedCheck)
@@ -83,7 +96,8 @@ public class GlobalVariableEventTrigger : MonoBehaviour
     }
 
     /// <summary>
-    /// Checks once when enabled, then again every time a watched variable changes.
+    /// Checks once when enabled, then again every time a watched variable changes, once per change
+    /// however many checks name the variable.
     /// </summary>
     public void OnEnable()
     {
@@ -92,6 +106,7 @@ public class GlobalVariableEventTrigger : MonoBehaviour
         {
             if (CheckList[i].VariableData)
             {
+                CheckList[i].VariableData.onChanged -= CheckVariables;
                 CheckList[i].VariableData.onChanged += CheckVariables;
             }
         }

@@ -42,6 +42,21 @@ public class CaseFileTests
     }
 
     [Fact]
+    public void ACategoryWithoutNotesCountsAsOnePage()
+    {
+        using FileScene s = new FileScene();
+        FileCategoryData a = s.Category("A"), empty = s.Category("E"), b = s.Category("B");
+        s.Start(a, empty, b, Note(s, a, "a1", 1), Note(s, b, "b1", 1));
+
+        Press(s, "open");
+        Assert.Equal("A: a1 1/3", Shown(s));
+        Press(s, "next");
+        Assert.Equal("E:  2/3", Shown(s));
+        Press(s, "next");
+        Assert.Equal("B: b1 3/3", Shown(s));
+    }
+
+    [Fact]
     public void ANoteThatFillsThePageExactlyStaysOnIt()
     {
         using FileScene s = new FileScene();

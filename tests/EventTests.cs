@@ -53,6 +53,7 @@ public class EventTests : SceneTest
             "remainingTrigger", 3, "CheckList", new List<GlobalVariableEventTrigger.Check>
             {
                 new GlobalVariableEventTrigger.Check { VariableData = number, usedCheck = CHECK.BIGGER, checkFloat = 2 },
+                new GlobalVariableEventTrigger.Check { VariableData = number, usedCheck = CHECK.SMALLER, checkFloat = 50 },
                 new GlobalVariableEventTrigger.Check { VariableData = flag, usedCheck = CHECK.EQUAL, checkBool = true },
             });
         GlobalVariableEventTrigger unlimited = Host.Go("Unlimited", root.transform).Add<GlobalVariableEventTrigger>("UseFalseCheck", true,
@@ -82,15 +83,16 @@ public class EventTests : SceneTest
         text.onChanged += () => changes++;
         text.Value = "x";
         number.Value = 2;
-        bool Check(ScriptableVariable_Base_Data v, CHECK check, float f = 0, bool b = false) =>
-            new GlobalVariableEventTrigger.Check { VariableData = v, usedCheck = check, checkFloat = f, checkBool = b }.CheckResult();
+        bool Check(ScriptableVariable_Base_Data v, CHECK check, float f = 0, bool b = false, string t = null) =>
+            new GlobalVariableEventTrigger.Check { VariableData = v, usedCheck = check, checkFloat = f, checkBool = b, checkString = t }.CheckResult();
 
-        Assert.Equal(new[] { true, false, true, false, true, true, false, true, false, false },
+        Assert.Equal(new[] { true, false, true, false, true, true, false, true, false, false, true, false, false },
             new[]
             {
                 Check(null, CHECK.BIGGER), Check(number, CHECK.EQUAL, 3), Check(number, CHECK.NOT_EQUAL, 3), Check(number, CHECK.SMALLER, 2),
                 Check(number, CHECK.SMALLER_EQUAL, 2), Check(number, CHECK.BIGGER_EQUAL, 2), Check(number, CHECK.BIGGER, 2),
                 Check(flag, CHECK.NOT_EQUAL, b: true), Check(flag, CHECK.SMALLER), Check(text, CHECK.EQUAL),
+                Check(text, CHECK.EQUAL, t: "x"), Check(text, CHECK.NOT_EQUAL, t: "x"), Check(text, CHECK.BIGGER_EQUAL, t: "x"),
             });
         Assert.Equal(1, changes);
     }

@@ -94,14 +94,12 @@ public class QuizTests
         note.Add<DragableContainer_Quiz>("TextList", new List<TMPro.TextMeshProUGUI> { Host.Text("Title", note.transform) }, "Container", container,
             "DragableSpawnContainer", Host.Ui("Spawn", container, 0, -80, 100, 40).transform, "OnDragContainer", container, "SlotDataList", slots);
         ReferenceID a = FileScene.Id("a"), b = FileScene.Id("b");
-        DragableContentQuiz_data data = Host.Asset<DragableContentQuiz_data>("quiz", "TextList", new List<string> { "Ordne zu" }, "DragablePrefab", card,
+        FileCategoryData category = s.Category("A");
+        s.Start(category, s.Note<DragableContentQuiz_data>(category, "Ordne zu", 400, "UI_Prefab", note, "DragablePrefab", card,
             "DragableData", new[] { a, b }.Select(id => new DragableContent_Data.DragableUIObjectData { ID = id, TextString_List = new List<string> { id.name } }).ToList(),
-            "SlotSettings", slotIds.Select(id => new DragableContentQuiz_data.SlotContainerSetting { ID = id, Allowed_List = new List<ReferenceID> { a } }).ToList());
-        s.Start();
-        DragableContainer_Quiz quiz = Object.Instantiate(note, s.Root.transform).GetComponent<DragableContainer_Quiz>();
-        quiz.transform.localPosition = new Vector3(500, 400, 0);
-        quiz.Populate(data);
-        Host.Frames();
+            "SlotSettings", slotIds.Select(id => new DragableContentQuiz_data.SlotContainerSetting { ID = id, Allowed_List = new List<ReferenceID> { a } }).ToList()));
+        s.File.OpenFile();
+        DragableContainer_Quiz quiz = s.Shown_Category.ContentTarget.GetComponentInChildren<DragableContainer_Quiz>();
         Transform cardA = quiz.DragableSpawnContainer.GetChild(0), cardB = quiz.DragableSpawnContainer.GetChild(1);
         Vector3 spawn = cardA.position;
         Assert.Equal("a | b | Ordne zu", Host.Texts(quiz.transform));
