@@ -9,7 +9,7 @@ public class CanvasWorldspaceToOverlay : MonoBehaviour {
     private void Start() {
         // Camera.main is read once; a later switch of main camera is not followed.
         cam = Camera.main;
-        canvas.renderMode = RenderMode.ScreenSpaceCamera;
+        canvas.renderMode = RenderMode.ScreenSpaceOverlay;
         canvas.worldCamera = cam;
     }
 

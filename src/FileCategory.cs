@@ -107,8 +107,9 @@ public class FileCategory : FileNote
             FileContainerTupel tupel;
             ContentList_Tupel.TryGetValue(ContentList[i], out tupel);
 
-            // A note that exactly fills the remaining space stays on the page.
-            if (PageList[page_count].FreeSpace < tupel.size)
+            // A note that exactly fills the remaining space stays on the page; a note taller than
+            // an empty page goes on that page.
+            if (PageList[page_count].FreeSpace < tupel.size && PageList[page_count].Content_GO.Count > 0)
             {
                 CreateNewPage();
                 page_count++;

@@ -13,6 +13,9 @@ public class FollowTransform : MonoBehaviour
 
     void LateUpdate()
     {
+        // In edit mode the component may not have a target yet.
+        if (!Follow)
+            return;
         transform.position = Follow.position;
         // Offset is added to localPosition after the world position is copied, so it is applied in
         // the parent's space.

@@ -20,7 +20,7 @@ public class NotifyManager : MonoBehaviour
             {
                 // textList needs at least two entries: the first is the header, the second the
                 // description.
-                PopulateNotification(Notification_List[i], new Notification_Simple_Data { Header = textList[0], Desc = textList[1], duration = duration });
+                PopulateNotification(Notification_List[i], new Notification_Simple_Data { Header = textList[0], Desc = textList[1], Image = spriteList != null && spriteList.Count > 0 ? spriteList[0] : null, duration = duration });
             }
         }
     }

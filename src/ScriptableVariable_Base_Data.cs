@@ -10,7 +10,7 @@ public class ScriptableVariable_Base_Data : ScriptableObject
 
     public Actions.OnAction onChanged;
 
-    private void OnValidate()
+    protected virtual void OnValidate()
     {
         // init is not serialized, so currentName is copied from the asset name again after each
         // reload.

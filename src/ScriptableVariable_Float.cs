@@ -15,8 +15,9 @@ public class ScriptableVariable_Float : ScriptableVariable_Base_Data
         }
     }
 
-    private void OnValidate()
+    protected override void OnValidate()
     {
+        base.OnValidate();
         runtimevalue = _value;
     }
 

@@ -18,8 +18,9 @@ public class ScriptableVariable_String : ScriptableVariable_Base_Data
         }
     }
 
-    private void OnValidate()
+    protected override void OnValidate()
     {
+        base.OnValidate();
         runtimevalue = _value;
     }
 }

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Hover shows an outline; a click fires OnMouseClickEvent instead of becoming a normal selection.
+/// Hover shows an outline; a click fires OnMouseClickEvent, and with BlockSelectionButFireEvent set
+/// instead of becoming a normal selection.
 /// </summary>
 [DefaultExecutionOrder(1000)]
 public class SelectableGameobject_MouseClick : MonoBehaviour, ISelectable
@@ -74,13 +75,13 @@ public class SelectableGameobject_MouseClick : MonoBehaviour, ISelectable
 
     /// <summary>
     /// The click event always fires; returning false stops SelectingObject before it stores this
-    /// object, and BlockSelectionButFireEvent set lets selection proceed.
+    /// object, as BlockSelectionButFireEvent set does.
     /// </summary>
     public virtual bool OnBeginSelected(GameObject caller, Vector3 position)
     {
         OnMouseClickEvent?.Trigger(position, caller);
 
-        if (BlockSelectionButFireEvent)
+        if (!BlockSelectionButFireEvent)
         {
             return true;
         }
@@ -89,12 +90,12 @@ public class SelectableGameobject_MouseClick : MonoBehaviour, ISelectable
     }
 
     /// <summary>
-    /// Returning false while selected keeps CurrentSelected on this object when something else is
-    /// clicked.
+    /// A selected object (BlockSelectionButFireEvent not set) lets the selection move on; returning
+    /// false would keep CurrentSelected on this object when something else is clicked.
     /// </summary>
     public virtual bool OnEndSelected(GameObject caller, Vector3 position)
     {
-        if (BlockSelectionButFireEvent)
+        if (!BlockSelectionButFireEvent)
         {
             return true;
         }

@@ -11,7 +11,7 @@ public class UI_View_Reference : Registerable
         OnShow?.Invoke();
     }
 
-    [ContextMenu("Show")]
+    [ContextMenu("Hide")]
     public void Hide()
     {
         OnHide?.Invoke();

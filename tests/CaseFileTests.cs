@@ -57,16 +57,18 @@ public class CaseFileTests
     }
 
     [Fact]
-    public void ANoteThatFillsThePageExactlyStaysOnIt()
+    public void ANoteThatFillsThePageExactlyStaysOnItAndATallerOneOpensNoEmptyPage()
     {
         using FileScene s = new FileScene();
         FileCategoryData a = s.Category("A");
-        s.Start(a, Note(s, a, "a1", 1, 300), Note(s, a, "a2", 2, 200), Note(s, a, "a3", 3, 500));
+        s.Start(a, Note(s, a, "a0", 0, 600), Note(s, a, "a1", 1, 300), Note(s, a, "a2", 2, 200), Note(s, a, "a3", 3, 500));
 
         s.File.OpenFile();
-        Assert.Equal("A: a1 | a2 1/2", Shown(s));
+        Assert.Equal("A: a0 1/3", Shown(s));
         s.File.NextPage();
-        Assert.Equal("A: a3 2/2", Shown(s));
+        Assert.Equal("A: a1 | a2 2/3", Shown(s));
+        s.File.NextPage();
+        Assert.Equal("A: a3 3/3", Shown(s));
     }
 
     [Fact]

@@ -52,7 +52,7 @@ public class ObjectTests : SceneTest
     {
         (GameObject box, _, _, Outline outline, _) = Box();
         (GameObject clicker, EventContainer clickEvents, Dictionary<string, ReferenceID> ev) = Thing<Registerable_Selectable_Action>("Clicker", 300, "in", "out", "click");
-        clicker.Add<SelectableGameobject_MouseClick>("OnHoverBeginRef", ev["in"], "OnHoverEndRef", ev["out"], "OnMouseClickRef", ev["click"]);
+        clicker.Add<SelectableGameobject_MouseClick>("OnHoverBeginRef", ev["in"], "OnHoverEndRef", ev["out"], "OnMouseClickRef", ev["click"], "BlockSelectionButFireEvent", true);
         GameObject rotateUi = Host.Go("RotateUi", root.transform), resetUi = Host.Go("ResetUi", root.transform);
         ManualRotateSelectableDragable manual = Host.Go("Manual", root.transform).Add<ManualRotateSelectableDragable>("SelectableManager", selectData,
             "UIContainerRotator", rotateUi, "UIContainerReset", resetUi);
@@ -86,7 +86,7 @@ public class ObjectTests : SceneTest
     {
         (GameObject box, _, _, _, _) = Box();
         (GameObject clicker, EventContainer clickEvents, Dictionary<string, ReferenceID> ev) = Thing<Registerable_Selectable_Action>("Clicker", 300, "in", "out", "click");
-        clicker.Add<SelectableGameobject_MouseClick>("OnHoverBeginRef", ev["in"], "OnHoverEndRef", ev["out"], "OnMouseClickRef", ev["click"], "BlockSelectionButFireEvent", true);
+        clicker.Add<SelectableGameobject_MouseClick>("OnHoverBeginRef", ev["in"], "OnHoverEndRef", ev["out"], "OnMouseClickRef", ev["click"]);
         root.SetActive(true);
         int clicks = 0;
         clickEvents.GetEvent<Registerable_Selectable_Action>(ev["click"]).OnTriggerSelectable += (p, g) => clicks++;
