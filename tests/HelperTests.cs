@@ -26,7 +26,7 @@ public class HelperTests : SceneTest
         Near(new Vector3(115, 50, 0), cursor.position);
         Host.Frames();
 
-        Assert.Equal((cam, RenderMode.ScreenSpaceOverlay), (world.worldCamera, overlay.renderMode));
+        Assert.Equal((cam, RenderMode.ScreenSpaceOverlay, cam), (world.worldCamera, overlay.renderMode, overlay.worldCamera));
         Near(new Vector3(100, 50, 500), marker.position);
         Near(new Vector3(100, 60, 0), follower.position);
         Near(new Vector3(0, 45, 0), follower.eulerAngles);
