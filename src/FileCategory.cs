@@ -138,7 +138,7 @@ public class FileCategory : FileNote
                 instancenote.OnHide();
                 instance.transform.SetParent(instancenote.TempContainer);
                 instance.transform.localPosition = Vector3.zero;
-                instance.transform.localRotation = Quaternion.Euler(0, 0, 0);
+                instance.transform.localRotation = Quaternion.identity;
             }
         }
 
@@ -148,7 +148,7 @@ public class FileCategory : FileNote
             instance = PageList[no].Content_GO[i];
             instance.transform.SetParent(ContentTarget);
             instance.transform.localPosition = Vector3.zero;
-            instance.transform.localRotation = Quaternion.Euler(0, 0, 0);
+            instance.transform.localRotation = Quaternion.identity;
             instance.GetComponent<FileNote>().OnShow();
         }
     }

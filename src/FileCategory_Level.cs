@@ -35,6 +35,6 @@ public class FileCategory_Level : FileCategory
         }
 
         go.transform.localPosition = Vector3.zero;
-        go.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        go.transform.localRotation = Quaternion.identity;
     }
 }

@@ -213,7 +213,7 @@ public class FilePage : MonoBehaviour
             RedirectedCat_List.Add(fileCategory);
             go.transform.SetParent(TargetLeft);
             go.transform.localPosition = Vector3.zero;
-            go.transform.localRotation = Quaternion.Euler(0, 0, 0);
+            go.transform.localRotation = Quaternion.identity;
         }
         else
         {
@@ -244,13 +244,13 @@ public class FilePage : MonoBehaviour
         {
             CurrentCategory.transform.SetParent(CurrentCategory.TempContainer);
             CurrentCategory.transform.localPosition = Vector3.zero;
-            CurrentCategory.transform.localRotation = Quaternion.Euler(0, 0, 0);
+            CurrentCategory.transform.localRotation = Quaternion.identity;
         }
 
         CurrentCategory = Category;
         CurrentCategory.transform.SetParent(Target);
         CurrentCategory.transform.localPosition = Vector3.zero;
-        CurrentCategory.transform.localRotation = Quaternion.Euler(0, 0, 0);
+        CurrentCategory.transform.localRotation = Quaternion.identity;
     }
     #endregion
 

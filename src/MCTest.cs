@@ -65,7 +65,7 @@ public class MCTest : FileNote_Text, IQuiz
         for (int i = 0; i < Button_List.Count; i++)
         {
             // A fully transparent colour clears the tint. ColorField keeps alpha 0 unchanged.
-            ColorField(Button_List[i].GetComponent<FileNote_Text>().ImageList[0], new Color(0, 0, 0, 0));
+            ColorField(Button_List[i].GetComponent<FileNote_Text>().ImageList[0], Color.clear);
         }
     }
 
