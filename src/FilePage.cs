@@ -203,8 +203,8 @@ public class FilePage : MonoBehaviour
         fileCategory.SetTempContainer(TempContainerCategory);
 
         // Changes in any category's page or page count are passed on as overall page events.
-        fileCategory.OnChangeCurrentPage += new Actions.OnChangeInt(UpdateCurrentPage);
-        fileCategory.OnChangePageCount += new Actions.OnChangeInt(UpdatePageCount);
+        fileCategory.OnChangeCurrentPage += UpdateCurrentPage;
+        fileCategory.OnChangePageCount += UpdatePageCount;
 
         // Stick-on-main-side categories sit under TargetLeft permanently. They are left out of
         // paging but can still be found by GetCategory.

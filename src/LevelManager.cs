@@ -63,7 +63,7 @@ public class LevelManager : MonoBehaviour
         FileEventContainer = File_go.gameObject.GetComponent<EventContainer>();
 
         // Opening the file always resets it to the first collection.
-        FileEventContainer.GetEvent<Registerable_Action>(EventOpenRef).OnTrigger += new Actions.OnAction(ShowPage);
+        FileEventContainer.GetEvent<Registerable_Action>(EventOpenRef).OnTrigger += ShowPage;
     }
 
     // Update is called once per frame

@@ -24,14 +24,14 @@ public class ManualRotateSelectableDragable : MonoBehaviour
         {
             select = SelectableManager.gameObject.GetComponent<SelectObject>();
         }
-        select.OnCurrentSelectedChanged += new Actions.OnChangeGameObject(UpdateSelection);
+        select.OnCurrentSelectedChanged += UpdateSelection;
     }
 
     private void OnDisable()
     {
         // A new delegate of the same method still removes the subscription, because delegate
         // equality compares target and method.
-        select.OnCurrentSelectedChanged -= new Actions.OnChangeGameObject(UpdateSelection);
+        select.OnCurrentSelectedChanged -= UpdateSelection;
 
     }
 

@@ -30,15 +30,15 @@ public class MoveToTargetByAction : MonoBehaviour
 
     public void OnEnable()
     {
-        EventContainer.GetEvent<Registerable_Action>(MoveForwardID).OnTrigger += new Actions.OnAction(OnMoveForward);
-        EventContainer.GetEvent<Registerable_Action>(MoveBackwardID).OnTrigger += new Actions.OnAction(OnMoveBackward);
+        EventContainer.GetEvent<Registerable_Action>(MoveForwardID).OnTrigger += OnMoveForward;
+        EventContainer.GetEvent<Registerable_Action>(MoveBackwardID).OnTrigger += OnMoveBackward;
     }
 
 
     public void OnDisable()
     {
-        EventContainer.GetEvent<Registerable_Action>(MoveForwardID).OnTrigger -= new Actions.OnAction(OnMoveForward);
-        EventContainer.GetEvent<Registerable_Action>(MoveBackwardID).OnTrigger -= new Actions.OnAction(OnMoveBackward);
+        EventContainer.GetEvent<Registerable_Action>(MoveForwardID).OnTrigger -= OnMoveForward;
+        EventContainer.GetEvent<Registerable_Action>(MoveBackwardID).OnTrigger -= OnMoveBackward;
     }
 
 

@@ -16,8 +16,8 @@ public class ShowPageCount : MonoBehaviour
 
     private void Start()
     {
-        EventContainer.GetEvent<Registerable_Action_Int>(EventChangePageRef).OnTriggerInt += new Actions.OnChangeInt(UpdateCurrentPage);
-        EventContainer.GetEvent<Registerable_Action_Int>(EventPageCountRef).OnTriggerInt += new Actions.OnChangeInt(UpdatePageCount);
+        EventContainer.GetEvent<Registerable_Action_Int>(EventChangePageRef).OnTriggerInt += UpdateCurrentPage;
+        EventContainer.GetEvent<Registerable_Action_Int>(EventPageCountRef).OnTriggerInt += UpdatePageCount;
     }
 
     public void UpdatePageCount(int value)

@@ -13,22 +13,22 @@ public class UI_View_Camera : MonoBehaviour
     {
         // A camera that was not assigned is searched for among the children, including inactive
         // ones.
-        if (camera == false)
+        if (!camera)
         {
             camera = GetComponentInChildren<CinemachineVirtualCamera>(true);
         }
 
         // The virtual camera is active only while the view is shown, which lets Cinemachine switch
         // to it.
-        view.OnShow += new Actions.OnAction(EnableCamera);
-        view.OnHide += new Actions.OnAction(DisableCamera);
+        view.OnShow += EnableCamera;
+        view.OnHide += DisableCamera;
     }
 
 
     private void OnDisable()
     {
-        view.OnShow -= new Actions.OnAction(EnableCamera);
-        view.OnHide -= new Actions.OnAction(DisableCamera);
+        view.OnShow -= EnableCamera;
+        view.OnHide -= DisableCamera;
 
     }
 
