@@ -39,8 +39,6 @@ public partial class DragableContainer_Quiz : DragableContainer, IQuiz
 
     public void CheckResult()
     {
-        DragableContent_Data Content = (DragableContent_Data)Data;
-
         Result result = CheckResultFromData(transform);
 
         // Every slot starts red, so empty slots stay red; filled slots are then recoloured.
@@ -73,11 +71,10 @@ public partial class DragableContainer_Quiz : DragableContainer, IQuiz
 
         foreach (var dra in tempContainer)
         {
-            Vector3 v = Vector3.zero;
             // Cards go back under the spawn container before their spawn position is restored.
             dra.gameObject.transform.parent = DragableSpawnContainer;
             // A card missing from the dictionary falls back to the container's origin.
-            StartPositionDict.TryGetValue(dra, out v);
+            StartPositionDict.TryGetValue(dra, out Vector3 v);
             dra.gameObject.transform.localPosition =v;
         }
     }

@@ -26,17 +26,15 @@ public class EventContainer : MonoBehaviour
             return;
         }
         Initialized = true;
-        EventContainer.Reference_RegisterableEvent g;
 
         for (int i = 0; i < GUID_RegisterableEvent_List.Count; i++)
         {
-            Registerable instance; 
-            g = GUID_RegisterableEvent_List[i];
-            instance = Instantiate(g.Event);
-            Event_Dict.Add(g.ID, instance);
+            Reference_RegisterableEvent entry = GUID_RegisterableEvent_List[i];
+            Registerable instance = Instantiate(entry.Event);
+            Event_Dict.Add(entry.ID, instance);
             // The list entry is pointed at the copy too, so later reads of the list see the same
             // instance as the dictionary.
-            g.Event = instance;
+            entry.Event = instance;
         }
     }
 
@@ -46,8 +44,7 @@ public class EventContainer : MonoBehaviour
         {
             Initialize();
         }
-        Registerable value;
-        var success = Event_Dict.TryGetValue(ID, out value);
+        Event_Dict.TryGetValue(ID, out Registerable value);
         return value;
     }
 
@@ -59,8 +56,7 @@ public class EventContainer : MonoBehaviour
         {
             Initialize();
         }
-        Registerable value;
-        var success = Event_Dict.TryGetValue(ID, out value);
+        Event_Dict.TryGetValue(ID, out Registerable value);
         return (T)(object)value;
     }
 

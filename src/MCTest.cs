@@ -38,15 +38,14 @@ public class MCTest : FileNote_Text, IQuiz
             // index pairing.
             Button_List.Add(temp.transform);
             FileNote_Text text = temp.GetComponent<FileNote_Text>();
-            var Data2 = new FileNote_Standard_Data()
+            text.Populate(new FileNote_Standard_Data()
             {
                 ID = data.Button_List[i].id,
                 TextList = new List<string>()
-            {
-                data.Button_List[i].Text
-            },
-            };
-            text.Populate(Data2);
+                {
+                    data.Button_List[i].Text
+                },
+            });
         }
     }
 

@@ -71,7 +71,7 @@ public class MoveToTargetByAction : MonoBehaviour
             // The offset is scaled by the target scale times the current local scale, after
             // re-parenting. Example: 2 × 0.5 scales the offset by 1.
             float scale = TargetScale.x * transform.localScale.x;
-            customOffset *= (scale);
+            customOffset *= scale;
 
             transform.DOMove(Target.gameObject.transform.position + customOffset, Timer);
         }

@@ -20,11 +20,9 @@ public class Notification : Notification_Base
     {
         Notification_Simple_Data data = (Notification_Simple_Data)populate_data;
         List<string> texts = new List<string>() { data.Header, data.Desc };
-        if(texts != null){
-            for (int i = 0; i < texts.Count; i++)
-            {
-                TextList[i].text = texts[i];
-            }
+        for (int i = 0; i < texts.Count; i++)
+        {
+            TextList[i].text = texts[i];
         }
     }
 

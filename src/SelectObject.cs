@@ -88,7 +88,7 @@ public class SelectObject : MonoBehaviour
             old_value = CurrentHovered.GetComponent<ISelectable>();
         }
 
-        if (new_obj != old_value && new_obj != old_value)
+        if (new_obj != old_value)
         {
             OnCurrentHoverChanged?.Invoke(new_GO);
 
@@ -130,7 +130,7 @@ public class SelectObject : MonoBehaviour
         // then refused.
         OnCurrentSelectedChanged?.Invoke(newGO);
 
-        if (new_value != old_value && new_value != old_value)
+        if (new_value != old_value)
         {
             if (new_value != null)
             {

@@ -37,7 +37,7 @@ public class TriggerEnterEventPasser : MonoBehaviour
                 if (otherRoot && otherRoot.TryGetComponent<EventContainer>(out var eventContainer))
                 {
                     // A hard cast, so an event that is not a trigger event throws here.
-                    Registerable_Action_Trigger evt = eventContainer.GetEvent(trigger) != null ? (Registerable_Action_Trigger)eventContainer.GetEvent(trigger) : null;
+                    Registerable_Action_Trigger evt = (Registerable_Action_Trigger)eventContainer.GetEvent(trigger);
                     if (evt != null)
                     {
                         evt.Trigger(other.gameObject, gameObject, triggertype);
