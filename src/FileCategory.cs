@@ -101,7 +101,7 @@ public class FileCategory : FileNote
         PageList.Clear();
 
         CreateNewPage();
-        int page_count = 0;
+        int page_index = 0;
         for (int i = 0; i < ContentList.Count; i++)
         {
             FileContainerTupel tupel;
@@ -109,13 +109,13 @@ public class FileCategory : FileNote
 
             // A note that exactly fills the remaining space stays on the page; a note taller than
             // an empty page goes on that page.
-            if (PageList[page_count].FreeSpace < tupel.size && PageList[page_count].Content_GO.Count > 0)
+            if (PageList[page_index].FreeSpace < tupel.size && PageList[page_index].Content_GO.Count > 0)
             {
                 CreateNewPage();
-                page_count++;
+                page_index++;
             }
-            PageList[page_count].FreeSpace -= tupel.size;
-            PageList[page_count].Content_GO.Add(tupel.go);
+            PageList[page_index].FreeSpace -= tupel.size;
+            PageList[page_index].Content_GO.Add(tupel.go);
         }
     }
 

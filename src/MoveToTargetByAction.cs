@@ -21,7 +21,7 @@ public class MoveToTargetByAction : MonoBehaviour
     Vector3 startPosition;
 
 
-    Transform position;
+    Transform startMarker;
     public Transform CustomOffset;
 
     Tweener moveTween;
@@ -45,16 +45,16 @@ public class MoveToTargetByAction : MonoBehaviour
     public void OnMoveForward()
     {
         // Only one saved pose is kept. An older marker is destroyed before a new one is made.
-        if (position)
+        if (startMarker)
         {
-            Destroy(position.gameObject);
+            Destroy(startMarker.gameObject);
         }
         // The marker records the starting parent, scale and world pose for OnMoveBackward.
-        position = new GameObject("temp").transform;
-        position.SetParent(transform.parent);
-        position.localScale = transform.localScale;
-        position.position = transform.position;
-        position.rotation = transform.rotation;
+        startMarker = new GameObject("temp").transform;
+        startMarker.SetParent(transform.parent);
+        startMarker.localScale = transform.localScale;
+        startMarker.position = transform.position;
+        startMarker.rotation = transform.rotation;
 
         // The object is re-parented before the tweens start, so DOScale works against the new
         // parent.
@@ -79,32 +79,32 @@ public class MoveToTargetByAction : MonoBehaviour
 
     public void OnMoveBackward()
     {
-        // Throws if OnMoveForward has never run, because position is then null.
-        transform.SetParent(position.parent);
-        transform.DOScale(position.localScale, Timer);
+        // Throws if OnMoveForward has never run, because startMarker is then null.
+        transform.SetParent(startMarker.parent);
+        transform.DOScale(startMarker.localScale, Timer);
 
-        rotateTween = transform.DORotate(position.rotation.eulerAngles, Timer).OnUpdate(() =>
+        rotateTween = transform.DORotate(startMarker.rotation.eulerAngles, Timer).OnUpdate(() =>
         {
             // The tween's end values are re-aimed every frame at the marker's current pose, so a
             // moving marker is still reached.
-            rotateTween.ChangeValues(transform.rotation.eulerAngles, position.rotation.eulerAngles, rotateTween.Duration() - Time.deltaTime);
+            rotateTween.ChangeValues(transform.rotation.eulerAngles, startMarker.rotation.eulerAngles, rotateTween.Duration() - Time.deltaTime);
         }).OnComplete(() =>
         {
             // Snaps to the exact pose at the end to remove the drift left by re-aiming the tween.
-            transform.rotation = position.rotation;
+            transform.rotation = startMarker.rotation;
         });
 
 
 
-        moveTween = transform.DOMove(position.position, Timer)
+        moveTween = transform.DOMove(startMarker.position, Timer)
                         .OnUpdate(() =>
                         {
 
-                            moveTween.ChangeValues(transform.position, position.position, moveTween.Duration() - Time.deltaTime);
+                            moveTween.ChangeValues(transform.position, startMarker.position, moveTween.Duration() - Time.deltaTime);
                         }).OnComplete(() =>
                         {
 
-                            transform.position = position.position;
+                            transform.position = startMarker.position;
                         });
     }
 

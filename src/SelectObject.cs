@@ -48,8 +48,8 @@ public class SelectObject : MonoBehaviour
         {
             // Only colliders with a Root component can be hovered; the hovered object is that
             // root, not the collider.
-            Root hood = hit.collider.gameObject.GetComponent<Root>();
-            HoverThisThing = hood?.GetRoot()?.gameObject;
+            Root root = hit.collider.gameObject.GetComponent<Root>();
+            HoverThisThing = root?.GetRoot()?.gameObject;
         }
 
         if (HoverThisThing == null)
