@@ -95,7 +95,7 @@ public class FileContainer : MonoBehaviour
                 if(note is FileCategoryData && !CollectedCategory.Contains((FileCategoryData)note)){
                     CollectedCategory.Add((FileCategoryData)note);
 
-                    if(LeftSideContent == ((FileCategoryData)note).ID){
+                    if(LeftSideContent == note.ID){
                         ContentPage.BuildCategory(note, true);
                     }else{
                         ContentPage.BuildCategory(note);
