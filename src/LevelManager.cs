@@ -43,10 +43,10 @@ public class LevelManager : MonoBehaviour
         File.ChangeFileCollection(levelData[index], true);
     }
 
-    public void ShowPage(int count)
+    public void ShowPage(int page)
     {
-        // The count is not range checked, so an index outside levelData throws.
-        index = count;
+        // The page is not range checked, so an index outside levelData throws.
+        index = page;
         File.ChangeFileCollection(levelData[index], true);
     }
 
