@@ -69,14 +69,12 @@ public class RotateByMouse : MonoBehaviour
             return;
         }
 
-        {
-            // Mouse X is negated; e.g. an axis value of 0.5 gives rotX = -1 degree about the
-            // camera's up axis.
-            float mouseX = -1 * Input.GetAxis("Mouse X") * Speed;
-            float mouseY = Input.GetAxis("Mouse Y") * Speed;
+        // Mouse X is negated; e.g. an axis value of 0.5 gives rotX = -1 degree about the camera's
+        // up axis.
+        float mouseX = -1 * Input.GetAxis("Mouse X") * Speed;
+        float mouseY = Input.GetAxis("Mouse Y") * Speed;
 
-            Rotate(mouseX, mouseY, Space.World);
-        }
+        Rotate(mouseX, mouseY, Space.World);
     }
 
     /// <summary>

@@ -43,14 +43,10 @@ public class SelectObject : MonoBehaviour
 
     public void Process(RaycastHit hit)
     {
-        GameObject HoverThisThing;
-
-        {
-            // Only colliders with a Root component can be hovered; the hovered object is that
-            // root, not the collider.
-            Root root = hit.collider.gameObject.GetComponent<Root>();
-            HoverThisThing = root?.GetRoot()?.gameObject;
-        }
+        // Only colliders with a Root component can be hovered; the hovered object is that root,
+        // not the collider.
+        Root root = hit.collider.gameObject.GetComponent<Root>();
+        GameObject HoverThisThing = root?.GetRoot()?.gameObject;
 
         if (HoverThisThing == null)
         {
