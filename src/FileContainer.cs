@@ -92,7 +92,7 @@ public class FileContainer : MonoBehaviour
         {
             if (!(note is FileCategoryData && CollectedCategory.Contains((FileCategoryData)note)))
             {
-                if(note is FileCategoryData && !CollectedCategory.Contains((FileCategoryData)note)){
+                if(note is FileCategoryData){
                     CollectedCategory.Add((FileCategoryData)note);
 
                     if(LeftSideContent == note.ID){

@@ -4,7 +4,6 @@ public class FileNote_Level : FileNote_Text
 {
     public override void Populate(FileNote_Base_Data data)
     {
-        this.Data = data;
         base.Populate(data);
     }
 

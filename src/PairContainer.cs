@@ -27,8 +27,7 @@ public class PairContainer : MonoBehaviour
             Populate();
         }
 
-        GameObject r = null;
-        PairDict.TryGetValue(Id, out r);
+        PairDict.TryGetValue(Id, out GameObject r);
         return r;
     }
 
