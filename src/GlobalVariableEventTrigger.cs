@@ -42,7 +42,7 @@ public class GlobalVariableEventTrigger : MonoBehaviour
                 switch (usedCheck)
                 {
                     case CHECK.NOT_EQUAL:
-                        return !(((ScriptableVariable_Bool)VariableData).Value == checkBool);
+                        return ((ScriptableVariable_Bool)VariableData).Value != checkBool;
                     case CHECK.EQUAL:
                         return ((ScriptableVariable_Bool)VariableData).Value == checkBool;
                     default:
@@ -55,7 +55,7 @@ public class GlobalVariableEventTrigger : MonoBehaviour
                 switch (usedCheck)
                 {
                     case CHECK.NOT_EQUAL:
-                        return !(((ScriptableVariable_String)VariableData).Value == checkString);
+                        return ((ScriptableVariable_String)VariableData).Value != checkString;
                     case CHECK.EQUAL:
                         return ((ScriptableVariable_String)VariableData).Value == checkString;
                     default:
@@ -67,7 +67,7 @@ public class GlobalVariableEventTrigger : MonoBehaviour
                 switch (usedCheck)
                 {
                     case CHECK.NOT_EQUAL:
-                        return !(((ScriptableVariable_Float)VariableData).Value == checkFloat);
+                        return ((ScriptableVariable_Float)VariableData).Value != checkFloat;
                     case CHECK.EQUAL:
                         // Exact float comparison, so computed values may never be equal.
                         return ((ScriptableVariable_Float)VariableData).Value == checkFloat;
