@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Hover shows an outline; a click fires OnMouseClickEvent, and with BlockSelectionButFireEvent set
-/// instead of becoming a normal selection.
+/// Hover shows an outline; a click fires OnMouseClickEvent and, with BlockSelectionButFireEvent set,
+/// does not become a normal selection.
 /// </summary>
 [DefaultExecutionOrder(1000)]
 public class SelectableGameobject_MouseClick : MonoBehaviour, ISelectable
